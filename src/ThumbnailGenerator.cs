@@ -564,7 +564,7 @@ namespace ThumbnailGenerator
             }
             myThumb = imgsource.GetThumbnailImage(Convert.ToInt32(Math.Round(thumbWidth)), Convert.ToInt32(Math.Round(thumbHeight)), myCallback, IntPtr.Zero);
 
-            newFileName = System.IO.Path.GetDirectoryName(filepath) + "\\" + System.IO.Path.GetFileNameWithoutExtension(filepath) + this.txtAddToFileName.Text + System.IO.Path.GetExtension(filepath);
+            newFileName = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(filepath), System.IO.Path.GetFileNameWithoutExtension(filepath) + this.txtAddToFileName.Text + System.IO.Path.GetExtension(filepath));
             myThumb.Save(newFileName);
         }
         public bool ThumbnailCallback()
@@ -653,7 +653,7 @@ namespace ThumbnailGenerator
             string FileName = null;
             if (ValidateForm() == true)
             {
-                foreach (string FileName_loopVariable in FileNames)
+                foreach (string FileName_loopVariable in lbxFileNames.Items)
                 {
                     FileName = FileName_loopVariable;
                     CreateThumbnail(FileName);
