@@ -188,13 +188,13 @@ namespace ThumbnailGenerator
             {
                 if (_txtHeight != null)
                 {
-
+                    _txtHeight.TextChanged -= txtHeight_TextChanged;
                 }
 
                 _txtHeight = value;
                 if (_txtHeight != null)
                 {
-
+                    _txtHeight.TextChanged += txtHeight_TextChanged;
                 }
             }
         }
@@ -210,13 +210,13 @@ namespace ThumbnailGenerator
             {
                 if (_txtWidth != null)
                 {
-
+                    _txtWidth.TextChanged -= txtWidth_TextChanged;
                 }
 
                 _txtWidth = value;
                 if (_txtWidth != null)
                 {
-
+                    _txtWidth.TextChanged += txtWidth_TextChanged;
                 }
             }
         }
@@ -253,12 +253,13 @@ namespace ThumbnailGenerator
             {
                 if (_txtAddToFileName != null)
                 {
-
+                    _txtAddToFileName.TextChanged -= txtAddToFileName_TextChanged;
                 }
 
                 _txtAddToFileName = value;
                 if (_txtAddToFileName != null)
                 {
+                    _txtAddToFileName.TextChanged += txtAddToFileName_TextChanged;
                 }
             }
         }

@@ -99,4 +99,25 @@ public class Form1Tests : IDisposable
         Assert.Equal(new[] { "Please Select a Width" }, Answering(form.Button2.PerformClick));
         Assert.Single(Directory.GetFiles(folder));
     }
+
+    [Fact]
+    public void WidthRejectsANonNumberAndKeepsANumber()
+    {
+        Assert.Equal(new[] { "Please enter a Numeric value" }, Answering(() => form.txtWidth.Text = "abc"));
+        Assert.Equal("", form.txtWidth.Text);
+        Assert.Empty(Answering(() => form.txtWidth.Text = "150"));
+        Assert.Equal("150", form.txtWidth.Text);
+    }
+
+    [Fact]
+    public void EmptyingTheSuffixWarnsAndGenerateThenOverwritesTheOriginal()
+    {
+        Assert.Empty(Answering(() => form.txtAddToFileName.Text = "-small"));
+        Assert.StartsWith("Warning! You are about to overwrite", Assert.Single(Answering(() => form.txtAddToFileName.Text = "")));
+
+        string photo = Image("photo.jpg", 400, 300, ImageFormat.Jpeg);
+        Browse(photo);
+        Answering(form.Button2.PerformClick);
+        Assert.Equal(new Size(120, 90), SizeOf(photo));
+    }
 }
