@@ -541,7 +541,17 @@ namespace ThumbnailGenerator
         private void CreateThumbnail(string filepath)
         {
             Image.GetThumbnailImageAbort myCallback = new Image.GetThumbnailImageAbort(ThumbnailCallback);
-            Image imgsource = Image.FromFile(filepath);
+            Image imgsource;
+            try
+            {
+                imgsource = Image.FromFile(filepath);
+            }
+            catch (OutOfMemoryException)
+            {
+                // GDI+ reports a file that is not an image as out of memory.
+                Interaction.MsgBox("This file is not an image and was skipped: " + filepath);
+                return;
+            }
             int ThumbNailWidth = Conversions.ToInteger(txtWidth.Text);
             int ThumbNailHeight = Conversions.ToInteger(txtHeight.Text);
 
@@ -566,7 +576,10 @@ namespace ThumbnailGenerator
             myThumb = imgsource.GetThumbnailImage(Convert.ToInt32(Math.Round(thumbWidth)), Convert.ToInt32(Math.Round(thumbHeight)), myCallback, IntPtr.Zero);
 
             newFileName = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(filepath), System.IO.Path.GetFileNameWithoutExtension(filepath) + this.txtAddToFileName.Text + System.IO.Path.GetExtension(filepath));
-            myThumb.Save(newFileName);
+            System.Drawing.Imaging.ImageFormat sourceFormat = imgsource.RawFormat;
+            imgsource.Dispose();
+            myThumb.Save(newFileName, sourceFormat);
+            myThumb.Dispose();
         }
         public bool ThumbnailCallback()
         {
@@ -611,12 +624,12 @@ namespace ThumbnailGenerator
                 Interaction.MsgBox("Please Select a File");
                 return false;
             }
-            else if (Operators.CompareString(txtWidth.Text, "", false) == 0)
+            else if (Operators.CompareString(txtWidth.Text, "", false) == 0 || Conversions.ToInteger(txtWidth.Text) < 1)
             {
                 Interaction.MsgBox("Please Select a Width");
                 return false;
             }
-            else if (Operators.CompareString(txtHeight.Text, "", false) == 0)
+            else if (Operators.CompareString(txtHeight.Text, "", false) == 0 || Conversions.ToInteger(txtHeight.Text) < 1)
             {
                 Interaction.MsgBox("Please Select a Height");
                 return false;

@@ -76,9 +76,12 @@ public class Form1Tests : IDisposable
     }
 
     [Fact]
-    public void GenerateWritesAThumbnailBesideEachImageOfEveryBrowse()
+    public void GenerateWritesAThumbnailBesideEachImageOfEveryBrowseAndSkipsANonImage()
     {
+        string notes = Path.Combine(folder, "notes.txt");
+        File.WriteAllText(notes, "not an image");
         Browse(Image("photo.jpg", 400, 300, ImageFormat.Jpeg));
+        Browse(notes);
         Browse(Image("tall.png", 200, 400, ImageFormat.Png));
 
         var texts = Answering(form.Button2.PerformClick);
@@ -86,7 +89,9 @@ public class Form1Tests : IDisposable
         Assert.Equal(new Size(120, 90), SizeOf(Path.Combine(folder, "photo-thumb.jpg")));
         Assert.Equal(new Size(45, 90), SizeOf(Path.Combine(folder, "tall-thumb.png")));
         Assert.Empty(form.lbxFileNames.Items);
-        Assert.StartsWith("Thumbnails have now been generated", Assert.Single(texts));
+        Assert.Equal(2, texts.Count);
+        Assert.EndsWith("skipped: " + notes, texts[0]);
+        Assert.StartsWith("Thumbnails have now been generated", texts[1]);
     }
 
     [Fact]
